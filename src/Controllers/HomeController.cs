@@ -83,21 +83,24 @@ namespace EnumerationEditing.Controllers
             return Json(products.ToDataSourceResult(request));
         }
 
-        public ActionResult Update([DataSourceRequest] DataSourceRequest request, Product model)
+        public ActionResult Update([DataSourceRequest] DataSourceRequest request, IEnumerable<Product> models)
         {
             if (products != null && ModelState.IsValid)
             {
                 // A model whose ID matches no product changes nothing, and the response carries
                 // only ModelState errors.
-                var p = products.FirstOrDefault(p1 => p1.ID == model.ID);
-
-                if (p != null)
+                foreach (var model in models)
                 {
-                    p.Name = model.Name;
-                    p.Category = model.Category;
-                    p.Country1 = model.Country1;
-                    p.Country2 = model.Country2;
-                    p.Weight = model.Weight;
+                    var p = products.FirstOrDefault(p1 => p1.ID == model.ID);
+
+                    if (p != null)
+                    {
+                        p.Name = model.Name;
+                        p.Category = model.Category;
+                        p.Country1 = model.Country1;
+                        p.Country2 = model.Country2;
+                        p.Weight = model.Weight;
+                    }
                 }
             }
 

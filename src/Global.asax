@@ -1,0 +1,1 @@
+<%@ Application Inherits="EnumerationEditing.MvcApplication" Language="C#" %>
