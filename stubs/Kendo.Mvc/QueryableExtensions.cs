@@ -1,4 +1,5 @@
 // Stand-in for Telerik's Kendo.Mvc: only the members that this site calls.
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -27,9 +28,8 @@ namespace Kendo.Mvc.Extensions
             // Ordering by the last member first keeps the earlier members ahead, as OrderBy is stable.
             foreach (SortDescriptor sort in (request.Sorts ?? new List<SortDescriptor>()).Reverse())
             {
-                data = sort.SortDirection == ListSortDirection.Descending
-                    ? data.OrderByDescending(row => row.GetType().GetProperty(sort.Member).GetValue(row, null))
-                    : data.OrderBy(row => row.GetType().GetProperty(sort.Member).GetValue(row, null));
+                Func<object, object> key = row => row.GetType().GetProperty(sort.Member).GetValue(row, null);
+                data = sort.SortDirection == ListSortDirection.Descending ? data.OrderByDescending(key) : data.OrderBy(key);
             }
             if (request.PageSize > 0)
             {

@@ -72,8 +72,9 @@ namespace EnumerationEditing.Tests
             DataSourceResult result = Result(new HomeController().ReadPart(2, new DataSourceRequest()));
 
             Assert.Equal(4, result.Total);
-            Assert.Equal("C23", Part(2, 3).Country3);
-            Assert.Equal("D32", Part(2, 3).Country4);
+            ProductPart three = Part(2, 3);
+            Assert.Equal("C23", three.Country3);
+            Assert.Equal("D32", three.Country4);
         }
 
         [Fact]
