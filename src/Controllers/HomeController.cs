@@ -80,7 +80,10 @@ namespace EnumerationEditing.Controllers
 
         public ActionResult Read([DataSourceRequest] DataSourceRequest request)
         {
-            return Json(products.ToDataSourceResult(request));
+            lock (products)
+            {
+                return Json(products.ToDataSourceResult(request));
+            }
         }
 
         public ActionResult Update([DataSourceRequest] DataSourceRequest request, IEnumerable<Product> models)
@@ -89,17 +92,20 @@ namespace EnumerationEditing.Controllers
             {
                 // A model whose ID matches no product changes nothing, and the response carries
                 // only ModelState errors.
-                foreach (var model in models)
+                lock (products)
                 {
-                    var p = products.FirstOrDefault(p1 => p1.ID == model.ID);
-
-                    if (p != null)
+                    foreach (var model in models)
                     {
-                        p.Name = model.Name;
-                        p.Category = model.Category;
-                        p.Country1 = model.Country1;
-                        p.Country2 = model.Country2;
-                        p.Weight = model.Weight;
+                        var p = products.FirstOrDefault(p1 => p1.ID == model.ID);
+
+                        if (p != null)
+                        {
+                            p.Name = model.Name;
+                            p.Category = model.Category;
+                            p.Country1 = model.Country1;
+                            p.Country2 = model.Country2;
+                            p.Weight = model.Weight;
+                        }
                     }
                 }
             }
@@ -116,13 +122,16 @@ namespace EnumerationEditing.Controllers
             {
                 // Each new product takes the current id before it is incremented, so a batch of
                 // two gets 10 and 11.
-                foreach (var p in models)
+                lock (products)
                 {
-                    p.ID = id++;
+                    foreach (var p in models)
+                    {
+                        p.ID = id++;
 
-                    products.Add(p);
+                        products.Add(p);
 
-                    createdModels.Add(p);
+                        createdModels.Add(p);
+                    }
                 }
             }
             
