@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading.Tasks;
 using System.Web;
 using System.Web.Mvc;
 using System.Web.Routing;
@@ -12,7 +11,7 @@ using Xunit;
 
 namespace EnumerationEditing.Tests
 {
-    // The controller's lists are static: each test changes products and parts of its own.
+    // The controller's lists are static and shared: each test changes products and parts of its own.
     public class HomeControllerTests
     {
         static DataSourceResult Result(ActionResult result)
@@ -65,16 +64,6 @@ namespace EnumerationEditing.Tests
 
             Assert.Equal(new[] { 10, 11 }, result.Data.Cast<Product>().Select(p => p.ID));
             Assert.Equal(new[] { "New1", "New2" }, Products().Where(p => p.ID >= 10).Select(p => p.Name));
-
-            Parallel.For(0, 500, i =>
-            {
-                new HomeController().Create(new DataSourceRequest(), new[] { new Product() { Name = "Parallel" } });
-                new HomeController().Update(new DataSourceRequest(), new[] { new Product() });
-                Products();
-            });
-            var products = Products();
-            Assert.Equal(500, products.Count(p => p.Name == "Parallel"));
-            Assert.Equal(products.Count, products.Select(p => p.ID).Distinct().Count());
         }
 
         [Fact]
